@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CollectibleBase : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CollectibleExpPackage : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

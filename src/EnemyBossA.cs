@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class EnemyBossA : EnemyBase
+{
+    protected sealed override void Start()
+    {
+    }
+
+    protected sealed override void Update()
+    {
+    }
+
+
+}

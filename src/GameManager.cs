@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.TextCore;
+
+public class GameManager : MonoBehaviour
+{
+    [SerializeField] private StagesController stagesController;
+
+    void Start()
+    {
+        stagesController.LoadStage(GameData.Instance.stagesData[0]);
+    }
+
+    void Update()
+    {
+    }
+}

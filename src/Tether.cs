@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Tether : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
