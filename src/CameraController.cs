@@ -32,7 +32,7 @@ public class CameraController : MonoBehaviour
     private void ShakeCamera()
     {
         hitSequence?
-            .Kill();
+            .Kill(true);
 
         hitSequence = DOTween.Sequence()
             .Join(
