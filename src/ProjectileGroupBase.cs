@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
-using static UnityEngine.Rendering.DebugUI;
-using Vector2 = UnityEngine.Vector2;
 
 public class ProjectileGroupBase : MonoBehaviour
 {

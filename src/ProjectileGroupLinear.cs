@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
-using Vector2 = UnityEngine.Vector2;
 
 
 public class ProjectileGroupLinear : ProjectileGroupBase
