@@ -54,9 +54,9 @@ public class ProjectileBase : MonoBehaviour
         return this;
     }
 
-    public ProjectileBase SetAcceleration(double newAcelleration)
+    public ProjectileBase SetAcceleration(double newAcceleration)
     {
-        acceleration = newAcelleration;
+        acceleration = newAcceleration;
         return this;
     }
 

@@ -2,13 +2,12 @@ using UnityEngine;
 
 public class ProjectileGroupLinearAimLastPosition : ProjectileGroupLinear
 {
-    private Vector3 playerLastPostion;
+    private Vector3 playerLastPosition;
 
     protected override void Start()
     {
         base.Start();
-        Vector3 pos_Player = GameObject.Find("Player").transform.position;
-        playerLastPostion = pos_Player;
+        playerLastPosition = GameObject.Find("Player").transform.position;
     }
 
     protected override void Update()
@@ -19,7 +18,7 @@ public class ProjectileGroupLinearAimLastPosition : ProjectileGroupLinear
     protected override void Fire()
     {
         base.Fire();
-        Vector3 direction = (playerLastPostion - transform.position).normalized;
+        Vector3 direction = (playerLastPosition - transform.position).normalized;
         lastProjectileShot.SetDirection(direction);
     }
 }
