@@ -38,12 +38,12 @@ public class EnemyBossTest : EnemyBase
         {
             timer = cooldown;
 
-            int randomized = Random.Range(8, 20);
+            int randomSpeed = Random.Range(8, 20);
 
-            TetherShot(coreTetherBack, 7, moveDuration, PickRandom(verticalSelection), randomized);
+            TetherShot(coreTetherBack, 7, moveDuration, PickRandom(verticalSelection), randomSpeed);
 
             GameObject tetherCore = PickRandom(topBottomSelection);
-            TetherShot(tetherCore, 7, moveDuration, PickRandom(horizontalSelection), randomized);
+            TetherShot(tetherCore, 7, moveDuration, PickRandom(horizontalSelection), randomSpeed);
         }
     }
 
@@ -55,12 +55,12 @@ public class EnemyBossTest : EnemyBase
         tetherCoreComponent.SetLifeTime(duration);
         tetherCoreComponent.Move(directionMoving * speed, duration);
 
-        foreach (Transform transform in go.transform)
+        foreach (Transform child in go.transform)
         {
-            ProjectileGroupLinear projctileLinear = transform.gameObject.AddComponent<ProjectileGroupLinear>();
-            projctileLinear.shootDirection = tetherCoreComponent.direction;
-            projctileLinear.count = 1000000;
-            projctileLinear.fireRPS = rps;
+            ProjectileGroupLinear projectileLinear = child.gameObject.AddComponent<ProjectileGroupLinear>();
+            projectileLinear.shootDirection = tetherCoreComponent.direction;
+            projectileLinear.count = 1000000;
+            projectileLinear.fireRPS = rps;
         }
     }
 
